@@ -1,0 +1,12 @@
+namespace CommonData
+{
+	public class MyClass
+	{
+		/// <summary>
+		/// Empty constructor; the class holds no state.
+		/// </summary>
+		public MyClass ()
+		{
+		}
+	}
+}
