@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using AppKit;
 using CoreGraphics;
-using EVNCClient;
 using Foundation;
 using CoreAnimation;
 

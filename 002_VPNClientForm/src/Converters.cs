@@ -133,6 +133,14 @@ namespace VPNClientForm
         }
 
         /// <summary>
+        /// The name of the logo image for a kind of profile.
+        /// </summary>
+        public static string ConvertLogoImage(string value)
+        {
+            return value + "Logo";
+        }
+
+        /// <summary>
         /// Unlike ConvertVPNStatus, a null value throws here. TUNError and Other show the service's
         /// own message, which may be null, in which case "" is returned.
         /// </summary>

@@ -60,6 +60,8 @@ namespace VPNClientForm
 
 		public string md5String { get; set; }
 
+		public VPNType Type { get; } = VPNType.OpenVPN;
+
 		public string ProfilePath {
 			get { 
 				return profilePath;
