@@ -17,6 +17,7 @@ namespace VPNClientForm
         public override void ViewDidLoad()
         {
             base.ViewDidLoad();
+            tabStatus.DidSelect += TabStatus_DidSelect;
         }
 
         void TabStatus_DidSelect (object sender, NSTabViewItemEventArgs e)
