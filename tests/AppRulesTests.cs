@@ -14,7 +14,12 @@ namespace Tests
 {
     public class AppRulesTests
     {
-        static ProfileTableDataSource ReadAgain() => (ProfileTableDataSource)Activator.CreateInstance(typeof(ProfileTableDataSource), true);
+        static ProfileTableDataSource ReadAgain()
+        {
+            var dataSource = (ProfileTableDataSource)Activator.CreateInstance(typeof(ProfileTableDataSource), true);
+            TestSetup.StopListening(dataSource);
+            return dataSource;
+        }
 
         [Fact]
         public void ProfilesAreSavedAndReadBack()

@@ -48,12 +48,18 @@ namespace Tests
             field.TextDidChange(null);
         }
 
-        /// <summary>A new run of the app reads the profile file again.</summary>
+        /// <summary>A new run of the app reads the profile file again; the old one hears the helper no more.</summary>
         internal static ProfileTableDataSource NewRun()
         {
-            typeof(ProfileTableDataSource).GetField("profileTableDataSource", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+            var field = typeof(ProfileTableDataSource).GetField("profileTableDataSource", BindingFlags.Static | BindingFlags.NonPublic);
+            StopListening((ProfileTableDataSource)field.GetValue(null));
+            field.SetValue(null, null);
             return ProfileTableDataSource.Instance();
         }
+
+        internal static void StopListening(ProfileTableDataSource dataSource) =>
+            UDPClient.Instance().HelperCommandReceived -= (EventHandler<CommonData.HelperCommand>)Delegate.CreateDelegate(
+                typeof(EventHandler<CommonData.HelperCommand>), dataSource, "SocketClient_HelperCommandReceived");
 
         internal static void RemoveAllProfiles()
         {
@@ -62,16 +68,10 @@ namespace Tests
                 dataSource.DelProfile(name);
         }
 
-        static bool udpRunning;
-
-        /// <summary>The app starts the UDP link once at launch; tests that need it start it once.</summary>
+        /// <summary>The app starts the UDP link at launch; tests that need it start it too.</summary>
         internal static UDPClient RunningUdpClient()
         {
-            if (!udpRunning)
-            {
-                UDPClient.Instance().StartRun();
-                udpRunning = true;
-            }
+            UDPClient.Instance().StartRun();
             return UDPClient.Instance();
         }
     }

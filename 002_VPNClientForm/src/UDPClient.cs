@@ -19,6 +19,7 @@ namespace VPNClientForm
         private static UDPClient udpClient;
         private readonly UdpClient socket = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
         private readonly IPEndPoint helperEndPoint = new IPEndPoint(IPAddress.Loopback, HelperPort);
+        private Thread receiveThread;
 
         public event EventHandler<HelperCommand> HelperCommandReceived;
 
@@ -38,12 +39,16 @@ namespace VPNClientForm
         }
 
         /// <summary>
-        /// Starts the background loop that raises HelperCommandReceived for each HelperCommand that
-        /// comes back; a datagram that is not one is skipped.
+        /// Starts, once, the background loop that raises HelperCommandReceived for each
+        /// HelperCommand that comes back; a datagram that is not one is skipped.
         /// </summary>
         public void StartRun()
         {
-            Thread thread = new Thread(() =>
+            if (receiveThread != null)
+            {
+                return;
+            }
+            receiveThread = new Thread(() =>
             {
                 while (true)
                 {
@@ -63,8 +68,8 @@ namespace VPNClientForm
                     }
                 }
             });
-            thread.IsBackground = true;
-            thread.Start();
+            receiveThread.IsBackground = true;
+            receiveThread.Start();
         }
     }
 }
