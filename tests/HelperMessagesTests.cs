@@ -167,7 +167,6 @@ namespace Tests
             Assert.Equal(VPNStatus.Other, profile.Status);
             Assert.Equal("Disconnected from VPN", profile.ErrorMsg);
 
-            Send("DownloadFailed", "");
             profile.ProcessValue = 2;
             Send("DownloadFailed", "");
             WaitFor(() => profile.Status == VPNStatus.AttemptFailed);
@@ -175,8 +174,8 @@ namespace Tests
             WaitFor(() => profile.Status == VPNStatus.Other);
             Assert.Equal("Could not download the profile from messages.example.com.", profile.ErrorMsg);
 
-            Send("MD5Changed", "0123abcd");
-            WaitFor(() => profile.md5String == "0123abcd");
+            Handled("MD5Changed", "0123abcd");
+            Assert.Equal("0123abcd", profile.md5String);
             Assert.Equal("0123abcd", NewRun().ProfileList.Single().md5String);
         }
 
