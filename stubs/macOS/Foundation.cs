@@ -66,13 +66,6 @@ namespace Foundation
         public override string ToString() => AbsoluteString;
     }
 
-    public class NSNumber : NSObject
-    {
-        public NSNumber(bool value) { BoolValue = value; }
-        public bool BoolValue { get; }
-        public override string ToString() => BoolValue ? "1" : "0";
-    }
-
     public class NSArray : NSObject
     {
         readonly NSObject[] items;
