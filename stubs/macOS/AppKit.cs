@@ -62,11 +62,8 @@ namespace AppKit
 
     public class NSLayoutConstraint : NSObject
     {
-        public NSObject FirstItem { get; private set; }
-        public NSObject SecondItem { get; private set; }
-
         public static NSLayoutConstraint Create(NSObject view1, NSLayoutAttribute attribute1, NSLayoutRelation relation, NSObject view2,
-            NSLayoutAttribute attribute2, nfloat multiplier, nfloat constant) => new NSLayoutConstraint { FirstItem = view1, SecondItem = view2 };
+            NSLayoutAttribute attribute2, nfloat multiplier, nfloat constant) => new NSLayoutConstraint();
     }
 
     public class NSView : NSObject
@@ -84,7 +81,6 @@ namespace AppKit
         public string Identifier { get; set; }
         public NSView Superview { get; private set; }
         public NSView[] Subviews => subviews.ToArray();
-        public NSLayoutConstraint[] Constraints => constraints.ToArray();
         public NSView NextKeyView { get; set; }
         public NSViewResizingMask AutoresizingMask { get; set; }
         public bool TranslatesAutoresizingMaskIntoConstraints { get; set; } = true;
@@ -301,7 +297,6 @@ namespace AppKit
         NSTableViewDataSource dataSource;
         NSTableViewDelegate tableDelegate;
 
-        public NSTableColumn[] TableColumns() => columns.ToArray();
         public nint RowCount { get; private set; }
 
         public NSTableViewDataSource DataSource

@@ -61,9 +61,10 @@ namespace Foundation
 
     public class NSUrl : NSObject
     {
-        public NSUrl(string url) { AbsoluteString = url; }
-        public string AbsoluteString { get; }
-        public override string ToString() => AbsoluteString;
+        readonly string url;
+
+        public NSUrl(string url) { this.url = url; }
+        public override string ToString() => url;
     }
 
     public class NSArray : NSObject
