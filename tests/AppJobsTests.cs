@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using AppKit;
@@ -37,6 +38,11 @@ namespace Tests
             using var helper = new UdpClient(new IPEndPoint(IPAddress.Loopback, UDPClient.HelperPort));
             helper.Client.ReceiveTimeout = 5000;
 
+            // The launch starts a link of its own, once, beside the one the other tests started.
+            var link = typeof(UDPClient).GetField("udpClient", BindingFlags.Static | BindingFlags.NonPublic);
+            var linkOfTheTests = link.GetValue(null);
+            link.SetValue(null, null);
+
             var app = NSApplication.SharedApplication;
             var main = new Thread(() => NSApplication.Main(new string[0]));
             main.Start();
@@ -59,6 +65,7 @@ namespace Tests
             var from = new IPEndPoint(IPAddress.Any, 0);
             Assert.Equal("Stop", JsonConvert.DeserializeObject<UICommand>(Encoding.UTF8.GetString(helper.Receive(ref from))).Command);
             Assert.True(main.Join(5000));
+            link.SetValue(null, linkOfTheTests);
             profiles.DelProfile("Launch");
             utility.WriteIniValue("Settings", "NotShowNotification", "False");
         }

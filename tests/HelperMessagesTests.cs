@@ -99,6 +99,15 @@ namespace Tests
         }
 
         [Fact]
+        public void CapturedOptionsWithoutDnsServersKeepTheLinkRunning()
+        {
+            Handled("LogReceived", "LOG: CAPTURED OPTIONS:\nTunnel Addresses:\n  10.66.0.3/32 -> 10.66.0.1\nReroute Gateway: IPv4=1 flags=[ ENABLE REROUTE_GW IPv4 ]\n" +
+                "Exclude Routes:\nDNS Servers:\nSearch Domains:\nAdapter Domain Suffix:\nWINS Servers:");
+            Assert.Equal("10.66.0.3", profile.Detail.ClientIP);
+            Assert.Equal("Full Tunnel", profile.Detail.TunnelMode);
+        }
+
+        [Fact]
         public void EstablishedAsksForStatusAndStatLinesCountTraffic()
         {
             Send("ConnectionEstablished");

@@ -96,15 +96,6 @@ namespace Tests
             Assert.NotEqual(IntPtr.Zero, ClientAPI_ServerEntryVector.getCPtr(first.serverList).Handle);
         }
 
-        [Fact]
-        public void NullServerListIsRecordedAndRaisedByTheNextPendingCheck()
-        {
-            using var eval = new ClientAPI_EvalConfig();
-            eval.serverList = null;
-            Assert.Throws<ArgumentNullException>(() => eval.message);
-            Assert.Equal("", eval.message);
-        }
-
         [StructLayout(LayoutKind.Sequential)]
         struct MallInfo2
         {

@@ -68,11 +68,13 @@ namespace Tests
                 dataSource.DelProfile(name);
         }
 
-        /// <summary>The app starts the UDP link at launch; tests that need it start it too.</summary>
+        /// <summary>The app starts the UDP link once, at launch; tests that need it start it once too.</summary>
         internal static UDPClient RunningUdpClient()
         {
-            UDPClient.Instance().StartRun();
-            return UDPClient.Instance();
+            var client = UDPClient.Instance();
+            if (typeof(UDPClient).GetField("receiveThread", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(client) == null)
+                client.StartRun();
+            return client;
         }
     }
 }

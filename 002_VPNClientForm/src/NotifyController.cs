@@ -14,6 +14,8 @@ namespace VPNClientForm
         {
         }
 
+        #region Method Declaration
+
         NSViewController _presentor;
 
         public NSViewController Presentor
@@ -21,6 +23,10 @@ namespace VPNClientForm
             get { return _presentor; }
             set { _presentor = value; }
         }
+
+        #endregion
+
+        #region Button Event
 
         /// <summary>
         /// With "don't show again" checked, the notice is turned off in the settings.
@@ -33,5 +39,7 @@ namespace VPNClientForm
             }
             Presentor.DismissViewController(this);
         }
+
+        #endregion
     }
 }

@@ -39,15 +39,11 @@ namespace VPNClientForm
         }
 
         /// <summary>
-        /// Starts, once, the background loop that raises HelperCommandReceived for each
-        /// HelperCommand that comes back; a datagram that is not one is skipped.
+        /// Starts the background loop that raises HelperCommandReceived for each HelperCommand
+        /// that comes back; a datagram that is not one is skipped.
         /// </summary>
         public void StartRun()
         {
-            if (receiveThread != null)
-            {
-                return;
-            }
             receiveThread = new Thread(() =>
             {
                 while (true)
@@ -58,8 +54,9 @@ namespace VPNClientForm
                     {
                         command = JsonConvert.DeserializeObject<HelperCommand>(Encoding.UTF8.GetString(socket.Receive(ref from)));
                     }
-                    catch (Exception ex) when (ex is SocketException || ex is JsonException)
+                    catch (Exception ex)
                     {
+                        System.Console.WriteLine(ex.Message);
                         continue;
                     }
                     if (command != null)

@@ -166,6 +166,8 @@ static class Program
         captured.Add("DNS Servers:");
         captured.AddRange(dns.Select(d => "  " + d));
         captured.Add("Search Domains:");
+        captured.Add("Adapter Domain Suffix:");
+        captured.Add("WINS Servers:");
         Log(app, index, string.Join("\n", captured));
         if (active[index])
             Send(app, index, "ConnectionEstablished", null);

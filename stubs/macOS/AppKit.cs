@@ -11,20 +11,20 @@ using Foundation;
 namespace AppKit
 {
     [Flags]
-    public enum NSWindowStyle { Borderless = 0, Titled = 1, Closable = 2, Miniaturizable = 4, Resizable = 8, FullScreenWindow = 1 << 14 }
-    public enum NSCellStateValue { Mixed = -1, Off = 0, On = 1 }
-    public enum NSStatusItemLength { Variable = -1, Square = -2 }
-    public enum NSImageScale { ProportionallyDown = 0, AxesIndependently = 1, None = 2, ProportionallyUpOrDown = 3 }
+    public enum NSWindowStyle { Titled = 1, Closable = 2, Miniaturizable = 4, Resizable = 8, FullScreenWindow = 1 << 14 }
+    public enum NSCellStateValue { Off = 0, On = 1 }
+    public enum NSStatusItemLength { Square = -2 }
+    public enum NSImageScale { ProportionallyUpOrDown = 3 }
     [Flags]
-    public enum NSViewResizingMask { NotSizable = 0, WidthSizable = 2, HeightSizable = 16 }
-    public enum NSLineBreakMode { ByWordWrapping = 0, TruncatingTail = 4 }
+    public enum NSViewResizingMask { WidthSizable = 2 }
+    public enum NSLineBreakMode { TruncatingTail = 4 }
     public enum NSLineBreakStrategy { None = 0 }
-    public enum NSButtonType { MomentaryLightButton = 0, Switch = 3, MomentaryChange = 5 }
-    public enum NSBezelStyle { Rounded = 1, SmallSquare = 10 }
+    public enum NSButtonType { Switch = 3, MomentaryChange = 5 }
+    public enum NSBezelStyle { SmallSquare = 10 }
     public enum NSTabState { Selected = 0, Background = 1 }
     public enum NSLayoutAttribute { CenterX = 9 }
     public enum NSLayoutRelation { Equal = 0 }
-    public enum NSModalResponse { Cancel = 0, OK = 1 }
+    public enum NSModalResponse { OK = 1 }
 
     public class NSEvent : NSObject
     {
@@ -42,22 +42,21 @@ namespace AppKit
 
     public class NSColor : NSObject
     {
-        public string Name { get; private set; }
         public CGColor CGColor { get; private set; }
 
-        static NSColor Rgb(string name, int red, int green, int blue) => new NSColor { Name = name, CGColor = new CGColor(red / 255f, green / 255f, blue / 255f) };
+        static NSColor Rgb(int red, int green, int blue) => new NSColor { CGColor = new CGColor(red / 255f, green / 255f, blue / 255f) };
 
-        public static NSColor Clear { get; } = Rgb("clear", 0, 0, 0);
-        public static NSColor White { get; } = Rgb("white", 255, 255, 255);
-        public static NSColor Black { get; } = Rgb("black", 0, 0, 0);
-        public static NSColor SystemGray { get; } = Rgb("systemGray", 142, 142, 147);
-        public static NSColor WindowFrameText { get; } = Rgb("windowFrameText", 0, 0, 0);
+        public static NSColor Clear { get; } = Rgb(0, 0, 0);
+        public static NSColor White { get; } = Rgb(255, 255, 255);
+        public static NSColor Black { get; } = Rgb(0, 0, 0);
+        public static NSColor SystemGray { get; } = Rgb(142, 142, 147);
+        public static NSColor WindowFrameText { get; } = Rgb(0, 0, 0);
 
-        public static NSColor FromRgb(int red, int green, int blue) => Rgb(null, red, green, blue);
+        public static NSColor FromRgb(int red, int green, int blue) => Rgb(red, green, blue);
 
         /// <summary>A named colour of the bundle's Assets.xcassets.</summary>
         public static NSColor FromName(string name) =>
-            Directory.Exists(Path.Combine(NSBundle.MainBundle.ResourcePath, "Assets.xcassets", name + ".colorset")) ? new NSColor { Name = name } : null;
+            Directory.Exists(Path.Combine(NSBundle.MainBundle.ResourcePath, "Assets.xcassets", name + ".colorset")) ? new NSColor() : null;
     }
 
     public class NSLayoutConstraint : NSObject
@@ -190,10 +189,7 @@ namespace AppKit
         public NSImage Image { get; set; }
     }
 
-    public class NSBox : NSView
-    {
-        public string Title { get; set; } = "";
-    }
+    public class NSBox : NSView { }
 
     public class NSScrollView : NSView { }
 
@@ -236,16 +232,10 @@ namespace AppKit
 
     public class NSTabViewItem : NSObject
     {
-        public string Label { get; set; }
         public NSTabState TabState { get; internal set; } = NSTabState.Background;
-        public NSView View { get; set; }
     }
 
-    public class NSTabViewItemEventArgs : EventArgs
-    {
-        public NSTabViewItemEventArgs(NSTabViewItem item) { Item = item; }
-        public NSTabViewItem Item { get; }
-    }
+    public class NSTabViewItemEventArgs : EventArgs { }
 
     public class NSTabView : NSView
     {
@@ -259,7 +249,7 @@ namespace AppKit
         {
             for (int i = 0; i < items.Count; i++)
                 items[i].TabState = i == index ? NSTabState.Selected : NSTabState.Background;
-            DidSelect?.Invoke(this, new NSTabViewItemEventArgs(items[(int)index]));
+            DidSelect?.Invoke(this, new NSTabViewItemEventArgs());
         }
     }
 

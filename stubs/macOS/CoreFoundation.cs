@@ -2,52 +2,47 @@
 // that NSApplication.Main runs, and plain geometry, colour and layer values.
 using System;
 using System.Collections.Concurrent;
-using System.Threading;
 
 namespace CoreFoundation
 {
     /// <summary>
     /// The main queue. While NSApplication.Main runs its loop, posted work waits for that loop;
-    /// while no loop runs, it runs at once on the caller's thread.
+    /// while no loop runs, before it or after Stop, it runs at once on the caller's thread.
     /// </summary>
     public class DispatchQueue
     {
         public static DispatchQueue MainQueue { get; } = new DispatchQueue();
 
         BlockingCollection<Action> loop;
-        Thread loopThread;
 
         public void DispatchAsync(Action action)
         {
-            var queue = loop;
-            if (queue == null || !queue.TryAdd(action))
-                action();
-        }
-
-        public void DispatchSync(Action action)
-        {
-            if (loop == null || Thread.CurrentThread == loopThread)
+            lock (this)
             {
-                action();
-                return;
+                if (loop != null && !loop.IsAddingCompleted)
+                {
+                    loop.Add(action);
+                    return;
+                }
             }
-            using var done = new ManualResetEventSlim();
-            DispatchAsync(() => { try { action(); } finally { done.Set(); } });
-            done.Wait();
+            action();
         }
 
         /// <summary>Runs first, then what is posted, until Stop.</summary>
         internal void Run(Action first)
         {
-            loopThread = Thread.CurrentThread;
-            loop = new BlockingCollection<Action> { first };
-            foreach (var action in loop.GetConsumingEnumerable())
+            var queue = new BlockingCollection<Action> { first };
+            lock (this)
+                loop = queue;
+            foreach (var action in queue.GetConsumingEnumerable())
                 action();
-            loop = null;
-            loopThread = null;
         }
 
-        internal void Stop() => loop?.CompleteAdding();
+        internal void Stop()
+        {
+            lock (this)
+                loop?.CompleteAdding();
+        }
     }
 }
 
@@ -55,19 +50,14 @@ namespace CoreGraphics
 {
     public struct CGRect
     {
-        public CGRect(nfloat x, nfloat y, nfloat width, nfloat height) { X = x; Y = y; Width = width; Height = height; }
-        public nfloat X { get; set; }
-        public nfloat Y { get; set; }
+        public CGRect(nfloat x, nfloat y, nfloat width, nfloat height) { Width = width; Height = height; }
         public nfloat Width { get; set; }
         public nfloat Height { get; set; }
     }
 
     public class CGColor
     {
-        public CGColor(nfloat red, nfloat green, nfloat blue) { Red = red; Green = green; Blue = blue; }
-        public nfloat Red { get; }
-        public nfloat Green { get; }
-        public nfloat Blue { get; }
+        public CGColor(nfloat red, nfloat green, nfloat blue) { }
     }
 }
 

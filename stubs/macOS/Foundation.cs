@@ -32,15 +32,11 @@ namespace Foundation
     public class NSObject : IDisposable
     {
         public NSObject() { }
-        public NSObject(IntPtr handle) { Handle = handle; }
-
-        public IntPtr Handle { get; }
+        public NSObject(IntPtr handle) { }
 
         public static NSObject FromObject(object value) => value as NSObject ?? new NSString(value?.ToString());
 
         public void BeginInvokeOnMainThread(Action action) => CoreFoundation.DispatchQueue.MainQueue.DispatchAsync(action);
-
-        public void InvokeOnMainThread(Action action) => CoreFoundation.DispatchQueue.MainQueue.DispatchSync(action);
 
         public void Dispose() { }
     }
@@ -84,8 +80,6 @@ namespace Foundation
     public class NSDictionary : NSObject
     {
         protected readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public NSDictionary() { }
 
         internal NSDictionary(Dictionary<string, object> values) { this.values = values; }
 

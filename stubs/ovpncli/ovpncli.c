@@ -4,8 +4,8 @@
  * structs that 001_OpenVpnClientApiCS wraps, so that every wrapper reads back what was set.
  * new_* allocates a struct with empty text, 0 and false; delete_* frees it; *_set stores a value
  * (text copied); *_get returns it (text as a fresh copy that the .NET marshaller frees). A null text
- * or list given to a setter is recorded through the callback that the wrappers register, which
- * their pending check raises as an ArgumentNullException.
+ * given to a setter is recorded through the callback that the wrappers register, which their
+ * pending check raises as an ArgumentNullException; a null list is ignored.
  */
 #include <stdint.h>
 #include <stdlib.h>
@@ -39,9 +39,7 @@ void delete_ClientAPI_ServerEntryVector(ClientAPI_ServerEntryVector *o) { free(o
   T C##_##F##_get(C *o) { return o->F; }
 /* get lends the list held inside the struct; set copies a list into it. */
 #define ACCESS_LIST(C, F) \
-  void C##_##F##_set(C *o, const ClientAPI_ServerEntryVector *v) { \
-    if (!v) { argument_null("null list", "value"); return; } \
-    o->F = *v; } \
+  void C##_##F##_set(C *o, const ClientAPI_ServerEntryVector *v) { if (v) o->F = *v; } \
   ClientAPI_ServerEntryVector *C##_##F##_get(C *o) { return &o->F; }
 
 #define CLASS(C) \

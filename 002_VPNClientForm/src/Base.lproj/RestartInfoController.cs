@@ -14,6 +14,10 @@ namespace VPNClientForm.Base.lproj
         {
         }
 
+        #region Method Declaration
+
+        public EventHandler<bool> DialogAccepted;
+
         NSViewController _presentor;
 
         public NSViewController Presentor
@@ -22,18 +26,24 @@ namespace VPNClientForm.Base.lproj
             set { _presentor = value; }
         }
 
-        public EventHandler<bool> DialogAccepted;
+        #endregion
+
+        #region Button Event
 
         partial void ok_Click(NSObject sender)
         {
-            DialogAccepted?.Invoke(this, true);
+            if (DialogAccepted != null)
+                DialogAccepted(this, true);
             Presentor.DismissViewController(this);
         }
 
         partial void cancel_Click(NSObject sender)
         {
-            DialogAccepted?.Invoke(this, false);
+            if (DialogAccepted != null)
+                DialogAccepted(this, false);
             Presentor.DismissViewController(this);
         }
+
+        #endregion
     }
 }

@@ -1,3 +1,9 @@
+// WARNING
+//
+// This file has been generated automatically by Xamarin Studio to store outlets and
+// actions made in the UI designer. If it is removed, they will be lost.
+// Manual changes to this file may not be handled correctly.
+//
 using Foundation;
 
 namespace VPNClientForm.Base.lproj
@@ -5,10 +11,14 @@ namespace VPNClientForm.Base.lproj
     [Register ("RestartInfoController")]
     partial class RestartInfoController
     {
+        [Action ("cancel_Click:")]
+        partial void cancel_Click (Foundation.NSObject sender);
+
         [Action ("ok_Click:")]
         partial void ok_Click (Foundation.NSObject sender);
 
-        [Action ("cancel_Click:")]
-        partial void cancel_Click (Foundation.NSObject sender);
+        void ReleaseDesignerOutlets ()
+        {
+        }
     }
 }
