@@ -71,10 +71,14 @@ namespace Tests
         /// <summary>The app starts the UDP link once, at launch; tests that need it start it once too.</summary>
         internal static UDPClient RunningUdpClient()
         {
-            var client = UDPClient.Instance();
-            if (typeof(UDPClient).GetField("receiveThread", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(client) == null)
-                client.StartRun();
-            return client;
+            if (!udpClientStarted)
+            {
+                UDPClient.Instance().StartRun();
+                udpClientStarted = true;
+            }
+            return UDPClient.Instance();
         }
+
+        static bool udpClientStarted;
     }
 }

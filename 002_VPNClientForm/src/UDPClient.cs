@@ -19,7 +19,6 @@ namespace VPNClientForm
         private static UDPClient udpClient;
         private readonly UdpClient socket = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
         private readonly IPEndPoint helperEndPoint = new IPEndPoint(IPAddress.Loopback, HelperPort);
-        private Thread receiveThread;
 
         public event EventHandler<HelperCommand> HelperCommandReceived;
 
@@ -44,7 +43,7 @@ namespace VPNClientForm
         /// </summary>
         public void StartRun()
         {
-            receiveThread = new Thread(() =>
+            Thread receiveThread = new Thread(() =>
             {
                 while (true)
                 {

@@ -42,17 +42,15 @@ namespace AppKit
 
     public class NSColor : NSObject
     {
-        public CGColor CGColor { get; private set; }
+        public CGColor CGColor { get; } = new CGColor();
 
-        static NSColor Rgb(int red, int green, int blue) => new NSColor { CGColor = new CGColor(red / 255f, green / 255f, blue / 255f) };
+        public static NSColor Clear { get; } = new NSColor();
+        public static NSColor White { get; } = new NSColor();
+        public static NSColor Black { get; } = new NSColor();
+        public static NSColor SystemGray { get; } = new NSColor();
+        public static NSColor WindowFrameText { get; } = new NSColor();
 
-        public static NSColor Clear { get; } = Rgb(0, 0, 0);
-        public static NSColor White { get; } = Rgb(255, 255, 255);
-        public static NSColor Black { get; } = Rgb(0, 0, 0);
-        public static NSColor SystemGray { get; } = Rgb(142, 142, 147);
-        public static NSColor WindowFrameText { get; } = Rgb(0, 0, 0);
-
-        public static NSColor FromRgb(int red, int green, int blue) => Rgb(red, green, blue);
+        public static NSColor FromRgb(int red, int green, int blue) => new NSColor();
 
         /// <summary>A named colour of the bundle's Assets.xcassets.</summary>
         public static NSColor FromName(string name) =>

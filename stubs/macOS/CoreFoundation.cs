@@ -55,10 +55,7 @@ namespace CoreGraphics
         public nfloat Height { get; set; }
     }
 
-    public class CGColor
-    {
-        public CGColor(nfloat red, nfloat green, nfloat blue) { }
-    }
+    public class CGColor { }
 }
 
 namespace CoreAnimation
