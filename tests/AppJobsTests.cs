@@ -46,7 +46,7 @@ namespace Tests
             var app = NSApplication.SharedApplication;
             var main = new Thread(() => NSApplication.Main(new string[0]));
             main.Start();
-            Assert.True(WaitFor(() => NSStatusBar.SystemStatusBar.Items.Length > 0 && LogsTableDataSource.Instance().Logs.Any(l => l.Message == "saved before launch")));
+            Assert.True(WaitFor(() => NSStatusBar.SystemStatusBar.Items.LastOrDefault()?.Menu != null && LogsTableDataSource.Instance().Logs.Any(l => l.Message == "saved before launch")));
             Assert.IsType<ViewController>(app.MainWindow.ContentViewController);
             Assert.True(app.MainWindow.IsVisible);
             var menu = NSStatusBar.SystemStatusBar.Items.Last().Menu;

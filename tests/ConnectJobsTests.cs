@@ -97,7 +97,7 @@ namespace Tests
             var office = profiles.ProfileList[0];
             Assert.True(WaitFor(() => office.Status == VPNStatus.Connected && office.IsConnected));
             Assert.True(WaitFor(() => !view.PresentedViewControllers.Contains(progress)));
-            Assert.True(minimized);
+            Assert.True(WaitFor(() => minimized));
             profiles.CloseWindow -= onClose;
 
             // Only one profile connects at a time.

@@ -81,16 +81,15 @@ namespace Tests
             Send("LogReceived", "LOG: OPTIONS:\n0 [route] [10.1.0.0] [255.255.0.0]\n1 [route] [10.1.0.0] [255.0.0.0]");
             Send("LogReceived", "LOG: Session is ACTIVE");
             WaitFor(() => profile.Status == VPNStatus.AquiredIP && profile.ProcessValue == 50);
-            Send("LogReceived", "LOG: CAPTURED OPTIONS:\nTunnel Addresses:\n  10.8.0.6/24 -> 10.8.0.5\nReroute Gateway: IPv4=1 flags=[ ENABLE REROUTE_GW IPv4 ]\n" +
+            Handled("LogReceived", "LOG: CAPTURED OPTIONS:\nTunnel Addresses:\n  10.8.0.6/24 -> 10.8.0.5\nReroute Gateway: IPv4=1 flags=[ ENABLE REROUTE_GW IPv4 ]\n" +
                 "Add Routes:\n  10.1.0.0/16 IPv4\n  172.16.0.0/12 IPv4\nExclude Routes:\nDNS Servers:\n  10.8.0.1\n  10.8.0.2\nSearch Domains:");
-            WaitFor(() => profile.SubnetList.Count == 3);
             Assert.Equal("10.8.0.6", profile.Detail.ClientIP);
             Assert.Equal("10.8.0.1, 10.8.0.2", profile.Detail.DNSServer);
             Assert.Equal("Full Tunnel", profile.Detail.TunnelMode);
             Assert.Equal(new[] { "10.1.0.0/255.255.0.0", "172.16.0.0/255.255.255.255", "0.0.0.0/0.0.0.0" }, profile.SubnetList.Select(s => s.Destination + "/" + s.Netmask));
 
-            Send("LogReceived", "LOG: CAPTURED OPTIONS:\nReroute Gateway: IPv4=0 flags=[ IPv4 ]\nAdd Routes:\n  10.2.0.0/16 IPv4\nExclude Routes:\nDNS Servers:\n  10.9.0.1\nSearch Domains:");
-            WaitFor(() => profile.SubnetList.Count == 1);
+            Handled("LogReceived", "LOG: CAPTURED OPTIONS:\nReroute Gateway: IPv4=0 flags=[ IPv4 ]\nAdd Routes:\n  10.2.0.0/16 IPv4\nExclude Routes:\nDNS Servers:\n  10.9.0.1\nSearch Domains:");
+            Assert.Single(profile.SubnetList);
             Assert.Equal("Split Tunnel", profile.Detail.TunnelMode);
             Assert.Equal("10.9.0.1", profile.Detail.DNSServer);
 
@@ -118,8 +117,8 @@ namespace Tests
             Send("LogReceived", "STAT: BYTES_IN=3000");
             Send("LogReceived", "STAT: BYTES_IN=5000");
             Send("LogReceived", "STAT: BYTES_OUT=100");
-            Send("LogReceived", "STAT: PACKETS_OUT=7");
-            WaitFor(() => profile.Detail.PacketsS == "7");
+            Handled("LogReceived", "STAT: PACKETS_OUT=7");
+            Assert.Equal("7", profile.Detail.PacketsS);
             Assert.Equal(5000, profile.Detail.BytesR);
             Assert.Equal(2000, profile.Detail.BytesRd);
             Assert.Equal(100, profile.Detail.BytesS);
@@ -171,16 +170,16 @@ namespace Tests
             Handled("ConnectionClosed");
             Assert.Equal(VPNStatus.Connected, profile.Status);
             profile.ProcessValue = 2;
-            Send("ConnectionClosed");
-            WaitFor(() => profile.ProcessValue == 100);
+            Handled("ConnectionClosed");
+            Assert.Equal(100, profile.ProcessValue);
             Assert.Equal(VPNStatus.Other, profile.Status);
             Assert.Equal("Disconnected from VPN", profile.ErrorMsg);
 
             profile.ProcessValue = 2;
             Send("DownloadFailed", "");
             WaitFor(() => profile.Status == VPNStatus.AttemptFailed);
-            Send("DownloadFailed", "Could not download the profile from messages.example.com.");
-            WaitFor(() => profile.Status == VPNStatus.Other);
+            Handled("DownloadFailed", "Could not download the profile from messages.example.com.");
+            Assert.Equal(VPNStatus.Other, profile.Status);
             Assert.Equal("Could not download the profile from messages.example.com.", profile.ErrorMsg);
 
             Handled("MD5Changed", "0123abcd");
