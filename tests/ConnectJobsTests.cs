@@ -99,6 +99,7 @@ namespace Tests
             Assert.True(WaitFor(() => !view.PresentedViewControllers.Contains(progress)));
             Assert.True(WaitFor(() => minimized));
             profiles.CloseWindow -= onClose;
+            string shown = Outlet<NSTextField>(progress, "resultLabelBase").StringValue;
 
             // Only one profile connects at a time.
             var table = Outlet<NSTableView>(view, "ProfileTable");
@@ -106,6 +107,8 @@ namespace Tests
             Assert.Empty(view.PresentedViewControllers);
             RowButton(table, 0, "Disconnect").PerformClick(null);
             Assert.True(WaitFor(() => !office.IsConnected));
+            // The closed progress dialog no longer follows the profile.
+            Assert.Equal(shown, Outlet<NSTextField>(progress, "resultLabelBase").StringValue);
 
             var saved = NewRun().ProfileList.Single(p => p.ProfileName == "Office");
             Assert.Equal(Convert.ToHexString(MD5.HashData(File.ReadAllBytes(HelperProcess.Profile))).ToLowerInvariant(), saved.md5String);
@@ -167,6 +170,8 @@ namespace Tests
             Outlet<NSButton>(status, "btnRemote").PerformClick(null);
             Assert.Equal(NSTabState.Selected, Outlet<NSTabView>(status, "tabStatus").Items[1].TabState);
             Button(status, "Close").PerformClick(null);
+            profile.Detail.Peer = "elsewhere:1194 UDP";
+            Assert.Equal("localhost:1194 UDP", Outlet<NSTextField>(status, "peerLabel").StringValue);
             RowButton(Outlet<NSTableView>(view, "ProfileTable"), 0, "Disconnect").PerformClick(null);
             Assert.True(WaitFor(() => !profile.IsConnected));
             RemoveAllProfiles();

@@ -93,6 +93,9 @@ namespace Tests
             Assert.Equal("Split Tunnel", profile.Detail.TunnelMode);
             Assert.Equal("10.9.0.1", profile.Detail.DNSServer);
 
+            Handled("LogReceived", "LOG: CAPTURED OPTIONS:\nReroute Gateway: IPv4=1 flags=[ ENABLE REROUTE_GW IPv4 ]\nAdd Routes:\nExclude Routes:\nDNS Servers:\n  10.9.0.1\nSearch Domains:");
+            Assert.Equal(new[] { "0.0.0.0/0.0.0.0" }, profile.SubnetList.Select(s => s.Destination + "/" + s.Netmask));
+
             Handled("LogReceived", "LOG: Warning: cipher is weak");
             Assert.Contains(LogsTableDataSource.Instance().Logs, l => l.LogType == "warning" && l.Message == "Warning: cipher is weak");
         }

@@ -156,9 +156,9 @@ namespace VPNClientForm
 
         private bool checkVPNServer(string vpnServer)
         {
-            // Whitespace-only input passes here to keep the error label hidden, yet it still
-            // satisfies the non-empty check that enables Add.
-            if (string.IsNullOrWhiteSpace(vpnServer))
+            // An empty server counts as valid so no error shows on an untouched field; the Add
+            // button separately requires non-empty text.
+            if (string.IsNullOrEmpty(vpnServer))
             {
                 return true;
             }

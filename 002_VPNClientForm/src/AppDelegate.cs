@@ -14,6 +14,7 @@ namespace VPNClientForm
     public class AppDelegate : NSApplicationDelegate
     {
         NSWindow mainWindow;
+        NSStatusItem statusItem;
         UDPClient socketClient = UDPClient.Instance();
 
         public AppDelegate()
@@ -39,7 +40,7 @@ namespace VPNClientForm
             socketClient.StartRun();
 
             //Status menu item
-            var statusItem = NSStatusBar.SystemStatusBar.CreateStatusItem(NSStatusItemLength.Square);
+            statusItem = NSStatusBar.SystemStatusBar.CreateStatusItem(NSStatusItemLength.Square);
 
             statusItem.Button.Image = NSImage.ImageNamed("StatusBarIcon");
             statusItem.Button.ImageScaling = NSImageScale.ProportionallyUpOrDown;

@@ -25,6 +25,8 @@ namespace VPNClientForm
             window.StyleMask &= ~(NSWindowStyle.Closable );
 
             window.StyleMask &= ~ NSWindowStyle.Resizable;
+
+            profileInfo.PropertyChanged += ProfileInfo_PropertyChanged;
         }
 
         public override void ViewDidLoad()
@@ -34,17 +36,17 @@ namespace VPNClientForm
             // Called once up front so the display matches the current state before any change
             // notification arrives.
             ProfileInfo_PropertyChanged (null, null);
-
-            profileInfo.PropertyChanged += ProfileInfo_PropertyChanged;
         }
             
         /// <summary>
         /// isClosed is set when the view is going away, so the delayed auto-close skips a second
-        /// dismiss if the user already closed the dialog.
+        /// dismiss if the user already closed the dialog; the dialog stops following the profile
+        /// until it appears again.
         /// </summary>
         public override void ViewWillDisappear ()
         {
             isClosed = true;
+            profileInfo.PropertyChanged -= ProfileInfo_PropertyChanged;
             base.ViewWillDisappear ();
         }
         #endregion

@@ -44,6 +44,7 @@ namespace VPNClientForm
                     info.VPNServer = profiles[i].VPNServer;
                     info.IsSaved = profiles[i].IsSaved;
                     info.UserName = profiles[i].UserName;
+                    info.ProfilePath = profiles[i].ProfilePath;
                     info.ProfileIndex = profiles[i].ProfileIndex;
                     info.md5String = profiles[i].md5String;
                     ProfileList.Add(info);
@@ -83,49 +84,53 @@ namespace VPNClientForm
         /// </summary>
         private void SocketClient_HelperCommandReceived(object sender, HelperCommand info)
         {
-            for (int i = 0; i < this.ProfileList.Count; i++)
+            // Handled on the main thread, where the profile list is also changed and shown.
+            BeginInvokeOnMainThread(() =>
             {
-                if (info.ProfileIndex == ProfileList[i].ProfileIndex)
+                for (int i = 0; i < this.ProfileList.Count; i++)
                 {
-                    if (info.Command == "LogReceived")
+                    if (info.ProfileIndex == ProfileList[i].ProfileIndex)
                     {
-                        SocketClient_LogReceived(ProfileList[i], info.Message);
-                    }
-                    else if (info.Command == "ConnectionTimedOut")
-                    {
-                        SocketClient_ConnectionTimedOut(ProfileList[i], EventArgs.Empty);
-                    }
-                    else if (info.Command == "DownloadFailed")
-                    {
-                        SocketClient_DownloadFailed(ProfileList[i], info.Message);
-                    }
-                    else if (info.Command == "ConnectionEstablished")
-                    {
-                        SocketClient_ConnectionEstablished(ProfileList[i], EventArgs.Empty);
-                    }
-                    else if (info.Command == "ConnectionClosed")
-                    {
-                        SocketClient_ConnectionClosed(ProfileList[i], EventArgs.Empty);
-                    }
-                    else if (info.Command == "MD5Changed")
-                    {
-                        this.UpdateMd5(info.ProfileIndex, info.Message);
-                    }
-                    else if (info.Command == "ProcessValue")
-                    {
-                        // Progress only moves forward: a reported value lower than the current one
-                        // is ignored.
-                        int value = 0;
-                        if (int.TryParse(info.Message, out value))
+                        if (info.Command == "LogReceived")
                         {
-                            if (ProfileList[i].ProcessValue < value)
+                            SocketClient_LogReceived(ProfileList[i], info.Message);
+                        }
+                        else if (info.Command == "ConnectionTimedOut")
+                        {
+                            SocketClient_ConnectionTimedOut(ProfileList[i], EventArgs.Empty);
+                        }
+                        else if (info.Command == "DownloadFailed")
+                        {
+                            SocketClient_DownloadFailed(ProfileList[i], info.Message);
+                        }
+                        else if (info.Command == "ConnectionEstablished")
+                        {
+                            SocketClient_ConnectionEstablished(ProfileList[i], EventArgs.Empty);
+                        }
+                        else if (info.Command == "ConnectionClosed")
+                        {
+                            SocketClient_ConnectionClosed(ProfileList[i], EventArgs.Empty);
+                        }
+                        else if (info.Command == "MD5Changed")
+                        {
+                            this.UpdateMd5(info.ProfileIndex, info.Message);
+                        }
+                        else if (info.Command == "ProcessValue")
+                        {
+                            // Progress only moves forward: a reported value lower than the current one
+                            // is ignored.
+                            int value = 0;
+                            if (int.TryParse(info.Message, out value))
                             {
-                                ProfileList[i].ProcessValue = value;
+                                if (ProfileList[i].ProcessValue < value)
+                                {
+                                    ProfileList[i].ProcessValue = value;
+                                }
                             }
                         }
                     }
                 }
-            }
+            });
         }
 
         private void SocketClient_LogReceived(ProfileInfo curProfile, string e)
@@ -251,10 +256,11 @@ namespace VPNClientForm
                         {
                             curProfile.SubnetList = new ObservableCollection<subnet>();
                             var line = strArray[i + 1];
-                            // Reads route lines until one starts with "Exclude Routes:"; without
-                            // that line the index runs past the array and throws. A destination
-                            // not found in the OPTIONS map gets a host mask.
-                            do
+                            // Reads route lines until one starts with "Exclude Routes:", which may
+                            // follow the header at once; without that line the index runs past the
+                            // array and throws. A destination not found in the OPTIONS map gets a
+                            // host mask.
+                            while (!line.StartsWith("Exclude Routes:"))
                             {
 
                                 subnet sub = new subnet();
@@ -273,7 +279,6 @@ namespace VPNClientForm
                                 i++;
                                 line = strArray[i + 1];
                             }
-                            while (!line.StartsWith("Exclude Routes:"));
                             if (curProfile.Detail.TunnelMode == "Full Tunnel")
                             {
                                 subnet sub2 = new subnet();
@@ -465,8 +470,7 @@ namespace VPNClientForm
             string logHead = "[" + type + "]" + "[" + ProfileIndex + "]" + "[" + DateTime.Now.ToString() + "]";
             utility.writeSysLog(logHead, message);
 
-			// Log table updates are posted to the main thread, because helper events can arrive on
-			// another thread.
+			// Log table updates are posted to the main thread, where the log table reads the list.
 			BeginInvokeOnMainThread(() =>
 			{
                 LogsTableDataSource.Instance().AddLog(logHead, message, true);

@@ -35,6 +35,18 @@ namespace VPNClientForm
         public override void ViewWillAppear()
         {
             base.ViewWillAppear();
+            // The logs table follows the log list again when a view that showed it reappears.
+            if (LogsTable.DataSource != null)
+            {
+                LogsTableDataSource.Instance().ReloadTable += DataSource_ReloadTable;
+                DataSource_ReloadTable(this, EventArgs.Empty);
+            }
+        }
+
+        public override void ViewWillDisappear()
+        {
+            LogsTableDataSource.Instance().ReloadTable -= DataSource_ReloadTable;
+            base.ViewWillDisappear();
         }
 
         public override void AwakeFromNib()
@@ -146,7 +158,7 @@ namespace VPNClientForm
             string value = utility.ReadIniValue("Settings", "ConnectionTimeout");
             if (!String.IsNullOrEmpty(value))
             {
-                int.TryParse(value, out connectionTimeout);
+                connectionTimeout = int.TryParse(value, out int parsed) ? parsed : 60;
             }
             oldconnectionTimeout = connectionTimeout;
 
@@ -357,7 +369,7 @@ namespace VPNClientForm
             if (autoLaunchSwitch.State == NSCellStateValue.On)
             {
                 var appPath = NSBundle.MainBundle.BundlePath;
-                var script = $"tell application \"System Events\" to make login item at end with properties {{path:" + "\"/Applications/DalvoRa SecuPoint.app\", hidden:false}";
+                var script = $"tell application \"System Events\" to make login item at end with properties {{path:\"{appPath}\", hidden:false}}";
                 ExecuteScript(script);
             }
             else
@@ -433,27 +445,32 @@ namespace VPNClientForm
             bool success = false;
             string tempPath = Path.GetTempFileName();
             File.WriteAllText(tempPath, scriptContent);
-            var process = new Process();
-
-            process.StartInfo.FileName = "/usr/bin/osascript";
-            process.StartInfo.Arguments = tempPath;
-            process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
-            process.StartInfo.UseShellExecute = false;
-            process.Start();
-            process.WaitForExit();
-
-            if (process.ExitCode == 0)
+            try
             {
-                System.Console.WriteLine("Run at login Script executed successfully.");
-                success = true;
-            }
-            else
-            {
-                System.Console.WriteLine("Run at login Script executed failed.");
-                success = false;
-            }
+                using var process = new Process();
 
-            File.Delete(tempPath);
+                process.StartInfo.FileName = "/usr/bin/osascript";
+                process.StartInfo.Arguments = tempPath;
+                process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
+                process.StartInfo.UseShellExecute = false;
+                process.Start();
+                process.WaitForExit();
+
+                if (process.ExitCode == 0)
+                {
+                    System.Console.WriteLine("Run at login Script executed successfully.");
+                    success = true;
+                }
+                else
+                {
+                    System.Console.WriteLine("Run at login Script executed failed.");
+                    success = false;
+                }
+            }
+            finally
+            {
+                File.Delete(tempPath);
+            }
             return success;
         }
 
@@ -606,7 +623,7 @@ namespace VPNClientForm
 
         public override nint IndexOfItem(NSComboBox comboBox, string value)
         {
-            return LangList.FindIndex(n => n.Value.Equals(value, StringComparison.CurrentCultureIgnoreCase));
+            return LangList.FindIndex(n => n.Name.Equals(value, StringComparison.CurrentCultureIgnoreCase));
         }
 
         public override string CompletedString(NSComboBox comboBox, string uncompletedString)
@@ -661,7 +678,8 @@ namespace VPNClientForm
             if (File.Exists(logPath))
             {
                 var lines = File.ReadAllLines(logPath);
-                System.Threading.Tasks.Task tTemp = System.Threading.Tasks.Task.Factory.StartNew(delegate
+                // Posted to the main thread, where the log table reads the list and new lines are added.
+                BeginInvokeOnMainThread(delegate
                 {
                     for (int j = 0; j + 1 < lines.Length; j += 2)
                     {
@@ -724,9 +742,11 @@ namespace VPNClientForm
             using (StreamWriter writer = new StreamWriter(csvFilePath))
             {
                 writer.WriteLine($",{NSBundle.MainBundle.GetLocalizedString("log_time")}, {NSBundle.MainBundle.GetLocalizedString("profileServer")}, {NSBundle.MainBundle.GetLocalizedString("log_message")}");
+                // A field with a comma or quote is quoted, its quotes doubled.
+                string Field(string value) => value.Contains(',') || value.Contains('"') ? "\"" + value.Replace("\"", "\"\"") + "\"" : value;
                 foreach (LogInfo log in Logs)
                 {
-                    var tempMessage = log.LogType + "," + log.LogTime + "," + log.ProfileServer + "," + log.Message.Replace("\n", "\t");
+                    var tempMessage = Field(log.LogType) + "," + Field(log.LogTime) + "," + Field(log.ProfileServer) + "," + Field(log.Message.Replace("\n", "\t"));
                     writer.WriteLine(tempMessage);
                 }
             }

@@ -40,16 +40,22 @@ namespace VPNClientForm
             NSWindow window = this.View.Window;
             window.StyleMask &= ~NSWindowStyle.Resizable;
 
-            // Subscribes again on every appearance, so a reopened view receives and refreshes once
-            // per subscription.
+            // Subscribes on every appearance and unsubscribes when the view goes away, so a
+            // reopened view refreshes once per change and a closed one not at all.
             profileInfo.Detail.PropertyChanged += Detail_PropertyChanged;
 
             refreshData();
         }
 
+        public override void ViewWillDisappear()
+        {
+            profileInfo.Detail.PropertyChanged -= Detail_PropertyChanged;
+            base.ViewWillDisappear();
+        }
+
         /// <summary>
-        /// Detail changes may be raised off the main thread, and AppKit views must only be touched
-        /// on the main thread.
+        /// The refresh is posted to the main thread, the only one where AppKit views may be
+        /// touched.
         /// </summary>
         void Detail_PropertyChanged (object sender, System.ComponentModel.PropertyChangedEventArgs e)
         {

@@ -10,6 +10,7 @@ namespace VPNClientForm
     {
 
         private ConnectProcessingController processDialog;
+        private bool willCloseAdded;
         UDPClient socketClient = UDPClient.Instance();
 
         public ViewController(IntPtr handle) : base(handle)
@@ -28,25 +29,28 @@ namespace VPNClientForm
 
         /// <summary>
         /// Clearing the window delegate detaches any default close handling. The WillClose handler
-        /// is added on every disappearance, so repeated hides stack handlers and may show the
-        /// notice more than once.
+        /// is added at the first disappearance only, so the notice shows once a close.
         /// </summary>
         public override void ViewWillDisappear()
         {
             View.Window.WeakDelegate = null;
-            View.Window.WillClose += (object sender, EventArgs e) =>
+            if (!willCloseAdded)
             {
-                // The notice is shown unless the setting is exactly "True"; a missing or empty
-                // value counts as not hidden.
-                string strHidden = utility.ReadIniValue("Settings", "NotShowNotification");
-                if (strHidden != "True")
+                willCloseAdded = true;
+                View.Window.WillClose += (object sender, EventArgs e) =>
                 {
-                    var storyboard = NSStoryboard.FromName("Main", null);
-                    var NotifyView = storyboard.InstantiateControllerWithIdentifier("NotifyController") as NotifyController;
-                    NotifyView.Presentor = this;
-                    PresentViewControllerAsModalWindow(NotifyView);
-                }
-            };
+                    // The notice is shown unless the setting is exactly "True"; a missing or empty
+                    // value counts as not hidden.
+                    string strHidden = utility.ReadIniValue("Settings", "NotShowNotification");
+                    if (strHidden != "True")
+                    {
+                        var storyboard = NSStoryboard.FromName("Main", null);
+                        var NotifyView = storyboard.InstantiateControllerWithIdentifier("NotifyController") as NotifyController;
+                        NotifyView.Presentor = this;
+                        PresentViewControllerAsModalWindow(NotifyView);
+                    }
+                };
+            }
             base.ViewWillDisappear();
         }
 
@@ -125,8 +129,8 @@ namespace VPNClientForm
         }
 
         /// <summary>
-        /// The data source may raise this off the main thread; the 1.8 s delay lets the user see
-        /// the final state before the window is minimized.
+        /// Posted to the main thread; the 1.8 s delay lets the user see the final state before the
+        /// window is minimized.
         /// </summary>
         private void DataSource_CloseWindow(object sender, EventArgs e)
         {
@@ -142,8 +146,7 @@ namespace VPNClientForm
         }
 
         /// <summary>
-        /// Marshals to the main thread because AppKit views must not be touched from the socket
-        /// thread.
+        /// Posts the refresh to the main thread, the only one where AppKit views may be touched.
         /// </summary>
         private void DataSource_ReloadTable(object sender, EventArgs e)
         {
@@ -171,13 +174,12 @@ namespace VPNClientForm
 
         void runConnectProcess(ProfileInfo info, string UserPass)
         {
-            // The timeout defaults to 60 s when the setting is empty. A non-numeric value makes
-            // TryParse set it to 0, not 60.
+            // The timeout defaults to 60 s when the setting is empty or not a number.
             string strTimeout = utility.ReadIniValue("Settings", "ConnectionTimeout");
             int TimeoutSec = 60;
             if (!String.IsNullOrEmpty(strTimeout))
             {
-                int.TryParse(strTimeout, out TimeoutSec);
+                TimeoutSec = int.TryParse(strTimeout, out int parsed) ? parsed : 60;
             }
                 
             UICommand cmd = new UICommand()
