@@ -84,53 +84,49 @@ namespace VPNClientForm
         /// </summary>
         private void SocketClient_HelperCommandReceived(object sender, HelperCommand info)
         {
-            // Handled on the main thread, where the profile list is also changed and shown.
-            BeginInvokeOnMainThread(() =>
+            for (int i = 0; i < this.ProfileList.Count; i++)
             {
-                for (int i = 0; i < this.ProfileList.Count; i++)
+                if (info.ProfileIndex == ProfileList[i].ProfileIndex)
                 {
-                    if (info.ProfileIndex == ProfileList[i].ProfileIndex)
+                    if (info.Command == "LogReceived")
                     {
-                        if (info.Command == "LogReceived")
+                        SocketClient_LogReceived(ProfileList[i], info.Message);
+                    }
+                    else if (info.Command == "ConnectionTimedOut")
+                    {
+                        SocketClient_ConnectionTimedOut(ProfileList[i], EventArgs.Empty);
+                    }
+                    else if (info.Command == "DownloadFailed")
+                    {
+                        SocketClient_DownloadFailed(ProfileList[i], info.Message);
+                    }
+                    else if (info.Command == "ConnectionEstablished")
+                    {
+                        SocketClient_ConnectionEstablished(ProfileList[i], EventArgs.Empty);
+                    }
+                    else if (info.Command == "ConnectionClosed")
+                    {
+                        SocketClient_ConnectionClosed(ProfileList[i], EventArgs.Empty);
+                    }
+                    else if (info.Command == "MD5Changed")
+                    {
+                        this.UpdateMd5(info.ProfileIndex, info.Message);
+                    }
+                    else if (info.Command == "ProcessValue")
+                    {
+                        // Progress only moves forward: a reported value lower than the current one
+                        // is ignored.
+                        int value = 0;
+                        if (int.TryParse(info.Message, out value))
                         {
-                            SocketClient_LogReceived(ProfileList[i], info.Message);
-                        }
-                        else if (info.Command == "ConnectionTimedOut")
-                        {
-                            SocketClient_ConnectionTimedOut(ProfileList[i], EventArgs.Empty);
-                        }
-                        else if (info.Command == "DownloadFailed")
-                        {
-                            SocketClient_DownloadFailed(ProfileList[i], info.Message);
-                        }
-                        else if (info.Command == "ConnectionEstablished")
-                        {
-                            SocketClient_ConnectionEstablished(ProfileList[i], EventArgs.Empty);
-                        }
-                        else if (info.Command == "ConnectionClosed")
-                        {
-                            SocketClient_ConnectionClosed(ProfileList[i], EventArgs.Empty);
-                        }
-                        else if (info.Command == "MD5Changed")
-                        {
-                            this.UpdateMd5(info.ProfileIndex, info.Message);
-                        }
-                        else if (info.Command == "ProcessValue")
-                        {
-                            // Progress only moves forward: a reported value lower than the current one
-                            // is ignored.
-                            int value = 0;
-                            if (int.TryParse(info.Message, out value))
+                            if (ProfileList[i].ProcessValue < value)
                             {
-                                if (ProfileList[i].ProcessValue < value)
-                                {
-                                    ProfileList[i].ProcessValue = value;
-                                }
+                                ProfileList[i].ProcessValue = value;
                             }
                         }
                     }
                 }
-            });
+            }
         }
 
         private void SocketClient_LogReceived(ProfileInfo curProfile, string e)

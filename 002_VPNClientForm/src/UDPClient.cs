@@ -4,6 +4,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using CommonData;
+using CoreFoundation;
 using Newtonsoft.Json;
 
 namespace VPNClientForm
@@ -38,8 +39,9 @@ namespace VPNClientForm
         }
 
         /// <summary>
-        /// Starts the background loop that raises HelperCommandReceived for each HelperCommand
-        /// that comes back; a datagram that is not one is skipped.
+        /// Starts the background loop that raises HelperCommandReceived on the main thread, where
+        /// the profile list is also changed and shown, for each HelperCommand that comes back; a
+        /// datagram that is not one is skipped.
         /// </summary>
         public void StartRun()
         {
@@ -60,7 +62,7 @@ namespace VPNClientForm
                     }
                     if (command != null)
                     {
-                        HelperCommandReceived?.Invoke(this, command);
+                        DispatchQueue.MainQueue.DispatchAsync(() => HelperCommandReceived?.Invoke(this, command));
                     }
                 }
             });
