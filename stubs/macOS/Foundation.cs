@@ -1,4 +1,4 @@
-// Stand-in for the macOS frameworks that 002_VPNClientForm uses (Foundation, AppKit, CoreGraphics,
+// Stand-in for the macOS frameworks that VPNClientForm uses (Foundation, AppKit, CoreGraphics,
 // CoreAnimation, CoreFoundation), which no machine here has. Only the members the app calls, in
 // plain C#: no window is drawn. Foundation.cs: objects, strings, the bundle and the user defaults.
 using System;

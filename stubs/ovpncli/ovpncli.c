@@ -1,7 +1,7 @@
 /*
  * Stand-in for the VPN engine's native client library "ovpncli" (the engine's C++ client library
  * and its wrapper layer), which no registry serves. It runs no VPN: it only keeps the fields of the
- * structs that 001_OpenVpnClientApiCS wraps, so that every wrapper reads back what was set.
+ * structs that OpenVpnClientApiCS wraps, so that every wrapper reads back what was set.
  * new_* allocates a struct with empty text, 0 and false; delete_* frees it; *_set stores a value
  * (text copied); *_get returns it (text as a fresh copy that the .NET marshaller frees). A null text
  * given to a setter is recorded through the callback that the wrappers register, which their
