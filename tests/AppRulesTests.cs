@@ -96,9 +96,9 @@ namespace Tests
             Assert.True(utility.IsValidFilePath("Office 1"));
             Assert.False(utility.IsValidFilePath("Office/1"));
 
-            Assert.True(utility.IsDoamin("vpn.example.com"));
-            Assert.False(utility.IsDoamin("vpn..example.com"));
-            Assert.False(utility.IsDoamin("1.2.3.4"));
+            Assert.True(utility.IsDomain("vpn.example.com"));
+            Assert.False(utility.IsDomain("vpn..example.com"));
+            Assert.False(utility.IsDomain("1.2.3.4"));
 
             Assert.True(utility.IsIPAddress("192.168.1.254"));
             Assert.False(utility.IsIPAddress("192.168.1.256"));

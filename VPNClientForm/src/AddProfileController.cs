@@ -164,7 +164,7 @@ namespace VPNClientForm
             }
 
             // domain
-            if (utility.IsDoamin(vpnServer))
+            if (utility.IsDomain(vpnServer))
             {
                 return true;
             }

@@ -60,7 +60,7 @@ namespace VPNClientForm
         /// Expects at least two boxed doubles (up, down). The divisor is fixed at 1, so the inputs
         /// must already be per-second rates. For example, 1000 + 1048 = 2048 gives "2KB/s".
         /// </summary>
-        public static string ConvertThoughput(object[] value)
+        public static string ConvertThroughput(object[] value)
         {
             if (null == value)
             {

@@ -690,10 +690,10 @@ namespace VPNClientForm
             }
         }
 
-        public void AddLog(string str1, string str2, bool refresh)
+        public void AddLog(string logHead, string message, bool refresh)
         {
             string pattern = @"(?<=\[)(.+?)(?=\])";
-            MatchCollection matches = Regex.Matches(str1, pattern);
+            MatchCollection matches = Regex.Matches(logHead, pattern);
             LogInfo log = new LogInfo();
             if (matches.Count >= 3)
             {
@@ -704,7 +704,7 @@ namespace VPNClientForm
                     log.LogType = matches[0].Groups[1].Value;
                     log.ProfileServer = profileName;
                     log.LogTime = matches[2].Groups[1].Value;
-                    log.Message = str2;
+                    log.Message = message;
                     log.Message = log.Message.TrimEnd('\t');
                     log.Message = log.Message.Replace("\t", "\n");
                     Logs.Insert(0, log);

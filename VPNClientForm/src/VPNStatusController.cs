@@ -77,7 +77,7 @@ namespace VPNClientForm
 
             // for throughput
             object[] throughputs = { profileInfo.Detail.BytesSd, profileInfo.Detail.BytesRd, profileInfo.Detail.ConnectedTime };
-            throughputLabel.StringValue = Converters.ConvertThoughput (throughputs);
+            throughputLabel.StringValue = Converters.ConvertThroughput (throughputs);
 
             // update subnet table
             SubnetTableDataSource dataSource = new SubnetTableDataSource ();

@@ -117,7 +117,7 @@ namespace VPNClientForm
             return name.IndexOfAny(Path.GetInvalidFileNameChars()) < 0;
         }
 
-        public static bool IsDoamin(string value)
+        public static bool IsDomain(string value)
         {
             return Regex.IsMatch(value, @"^(?=.{1,253}$)([a-zA-Z0-9]([a-zA-Z0-9-]{0,61}[a-zA-Z0-9])?\.)+[a-zA-Z]{2,63}$");
         }
