@@ -57,8 +57,8 @@ namespace VPNClientForm
         }
 
         /// <summary>
-        /// Expects at least two boxed doubles (up, down). The divisor is fixed at 1, so the inputs
-        /// must already be per-second rates. For example, 1000 + 1048 = 2048 gives "2KB/s".
+        /// Expects at least two boxed doubles (up, down). Their sum is shown per second, so the
+        /// inputs must already be per-second rates. For example, 1000 + 1048 = 2048 gives "2KB/s".
         /// </summary>
         public static string ConvertThroughput(object[] value)
         {
@@ -69,8 +69,7 @@ namespace VPNClientForm
 
             double dUp = (double)value[0];
             double dDown = (double)value[1];
-            ulong time = 1;
-            double dTotal = (dUp + dDown) / time;
+            double dTotal = dUp + dDown;
             if (dTotal > 1024 * 1024 * 1024)
             {
                 return (Math.Round(dTotal / 1024.0 / 1024.0 / 1024.0, 2)).ToString() + "GB/s";
@@ -146,7 +145,6 @@ namespace VPNClientForm
         /// </summary>
         public static string ConvertFailedStatus(object value, string message)
         {
-            DateTime thisDay = System.DateTime.Now;
             string displayText = "";
 
             switch ((VPNStatus)value)

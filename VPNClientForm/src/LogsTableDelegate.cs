@@ -28,8 +28,7 @@ namespace VPNClientForm
         {
             // Adds 10 points of padding to the text height reported by the data source, so rows
             // never touch.
-            nfloat height = this.DataSource.GetItemHeight((int)row) + 10;
-            return height;    
+            return this.DataSource.GetItemHeight((int)row) + 10;
         }
         /// <summary>
         /// Builds a cell only when MakeView finds nothing to reuse; a reused cell keeps whatever
@@ -81,7 +80,7 @@ namespace VPNClientForm
 				view.TextField.LineBreakStrategy = NSLineBreakStrategy.None;
 				// The tag records which row this field was built for.
 				view.TextField.Tag = row;
-				view.TextField.StringValue = this.DataSource.Logs[(int)row].LogTime.ToString();
+				view.TextField.StringValue = this.DataSource.Logs[(int)row].LogTime;
 				view.AddSubview(view.TextField);
 				break;
 			case "VPNServerColumn":

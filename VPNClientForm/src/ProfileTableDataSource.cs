@@ -475,7 +475,7 @@ namespace VPNClientForm
 
         public override nint GetRowCount(NSTableView tableView)
         {
-            return (nint)ProfileList.Count;
+            return ProfileList.Count;
         }
         /// <summary>
         /// Returns -1 when the name already exists and 0 on success. The index comes from the

@@ -163,10 +163,10 @@ namespace VPNClientForm
             oldconnectionTimeout = connectionTimeout;
 
             refreshTimeoutStatus();
-            Status_min1.Title = "1 " + ((NSString)NSBundle.MainBundle.GetLocalizedString("min_label")).ToString();
-            Status_min2.Title = "2 " + ((NSString)NSBundle.MainBundle.GetLocalizedString("min_label")).ToString();
-            Status_sec15.Title = "15 " + ((NSString)NSBundle.MainBundle.GetLocalizedString("sec_label")).ToString();
-            Status_sec30.Title = "30 " + ((NSString)NSBundle.MainBundle.GetLocalizedString("sec_label")).ToString();
+            Status_min1.Title = "1 " + NSBundle.MainBundle.GetLocalizedString("min_label");
+            Status_min2.Title = "2 " + NSBundle.MainBundle.GetLocalizedString("min_label");
+            Status_sec15.Title = "15 " + NSBundle.MainBundle.GetLocalizedString("sec_label");
+            Status_sec30.Title = "30 " + NSBundle.MainBundle.GetLocalizedString("sec_label");
             Status_min1.Activated += Status_min1_Activated;
             Status_min2.Activated += Status_min2_Activated;
             Status_sec15.Activated += Status_sec15_Activated;
@@ -290,7 +290,7 @@ namespace VPNClientForm
                 }
                 btnClear.Enabled = btnExport.Enabled = LogsTableDataSource.Instance().Logs.Count > 0;
                 noDataLabel.Hidden = btnClear.Enabled;
-                noDataLabel.StringValue = (NSString)NSBundle.MainBundle.GetLocalizedString("noData");
+                noDataLabel.StringValue = NSBundle.MainBundle.GetLocalizedString("noData");
             }
         }
 
@@ -362,7 +362,7 @@ namespace VPNClientForm
             utility.WriteIniValue("Settings", "ConnectionTimeout", connectionTimeout.ToString());
 
             //auto-launch
-            bool launchAtLogin = autoLaunchSwitch.State == NSCellStateValue.On ? true : false;
+            bool launchAtLogin = autoLaunchSwitch.State == NSCellStateValue.On;
             var bundleId = NSBundle.MainBundle.BundleIdentifier;
             NSUserDefaults.StandardUserDefaults.SetBool(launchAtLogin, bundleId + ".launchAtLogin");
 
@@ -374,7 +374,7 @@ namespace VPNClientForm
             }
             else
             {
-                var appName = ((NSString)NSBundle.MainBundle.InfoDictionary["CFBundleName"]).ToString();
+                var appName = NSBundle.MainBundle.InfoDictionary["CFBundleName"].ToString();
                 var script = $"tell application \"System Events\" to delete login item \"{appName}\"";
                 ExecuteScript(script);
             }
